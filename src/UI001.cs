@@ -170,7 +170,7 @@ public class UI001 : BaseUI
 				// Arguments are the x and y of the star on the bar arc, then the ratio range. Mini
 				// is exclusive and Max is inclusive, matching the test in SetTargetStar.
 				mStarPositoinAy [0] = new sStarPosition ( -50, 23, 0.0f, 0.025f );
-				mStarPositoinAy [1] = new sStarPosition ( -57, 25, 0.050f, 0.075f );
+				mStarPositoinAy [1] = new sStarPosition ( -57, 25, 0.025f, 0.050f );
 				mStarPositoinAy [2] = new sStarPosition ( -64, 28, 0.050f, 0.075f );
 				mStarPositoinAy [3] = new sStarPosition ( -71, 30, 0.075f, 0.100f );
 				mStarPositoinAy [4] = new sStarPosition ( -77, 32, 0.100f, 0.125f );
@@ -333,11 +333,11 @@ public class UI001 : BaseUI
 					if ( Singleton<GPlayer>.Inst.Money == 0 )
 					{
 							DoPauseCountDown ( true );
-							MonoSingleton<UIManager>.Inst.OpenUI ( (int) eUI.UI013 );
+							MonoSingleton<UIManager>.Inst.OpenUI ( (int) eUIID.UI013 );
 							return;
 					}
 					DoPauseCountDown ( true );
-					MonoSingleton<UIManager>.Inst.OpenUI021 ( (int) eUI.UI0101 + index, null );
+					MonoSingleton<UIManager>.Inst.OpenUI021 ( (int) eUIID.UI0101 + index, null );
 					return;
 				}
 				
@@ -412,7 +412,7 @@ public class UI001 : BaseUI
 		private bool CheckItemCanUseQuantity (eItemType item)
 		{
 				if( mItemQuantity[item]==0) {
-					Singleton<GMessage>.Inst.ShowCentralMsg(203, false);
+					Singleton<CentralMsgSys>.Inst.ShowCentralMsg(203, false);
 						return false;
 				}
 				return true;
@@ -462,7 +462,7 @@ public class UI001 : BaseUI
 				        return;
 				if ( MonoSingleton<NewHandManager>.Inst.InNewHand( Singleton<AnimalBoard>.Inst.NowStageNo ) ) return;
 				DoPauseCountDown ( true );
-				MonoSingleton<UIManager>.Inst.OpenUI ( ( int ) eUI.UI031 );
+				MonoSingleton<UIManager>.Inst.OpenUI ( ( int ) eUIID.UI031 );
 		}
 	
 		// 設置說明按鈕事件
@@ -473,7 +473,7 @@ public class UI001 : BaseUI
 			    if ( MonoSingleton<CubeManager>.Inst.IsBonusTime ) 
 				        return;
 				DoPauseCountDown ( true );
-				MonoSingleton<UIManager>.Inst.OpenUI ( ( int ) eUI.UI005 );
+				MonoSingleton<UIManager>.Inst.OpenUI ( ( int ) eUIID.UI005 );
 		}
 	
 		public void DoStartCountDown ()

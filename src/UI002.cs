@@ -66,26 +66,26 @@ public class UI002 : BaseUI
 				if ( GConst.GAME_FIRM != eFirm.PeldaTro && Singleton<GPlayer>.Inst.IsDataError )
 				{
 						Singleton<GPlayer>.Inst.InitData ( false );
-						MonoSingleton<UIManager>.Inst.DestroyUI ( ( int ) eUI.UI002 );
+						MonoSingleton<UIManager>.Inst.DestroyUI ( ( int ) eUIID.UI002 );
 						MonoSingleton<Protocol>.Inst.SendLogin ();
 						return;
 				}
 				else
 				{
 			        MonoSingleton<NewHandManager>.Inst.Step = Singleton<GPlayer>.Inst.Data.NewHandStep;
-					MonoSingleton<UIManager>.Inst.DestroyUI ( ( int )eUI.UI002 );
+					MonoSingleton<UIManager>.Inst.DestroyUI ( ( int )eUIID.UI002 );
 					// With an empty name a login request is sent. If it cannot be sent, UI033
 					// opens instead.
 					if ( Singleton<GPlayer>.Inst.Name == string.Empty )
 					{
 							if ( !MonoSingleton<Protocol>.Inst.SendLogin () )
 							{
-									MonoSingleton<UIManager>.Inst.OpenUI ( ( int )eUI.UI033 );
+									MonoSingleton<UIManager>.Inst.OpenUI ( ( int )eUIID.UI033 );
 							}
 					}
 					else
 					{
-							MonoSingleton<UIManager>.Inst.OpenUI ( ( int ) eUI.UI008 );
+							MonoSingleton<UIManager>.Inst.OpenUI ( ( int ) eUIID.UI008 );
 							if ( MonoSingleton<NewHandManager>.Inst.InNewHand ( 1 ) )
 							{	
 								MonoSingleton<NewHandManager>.Inst.StartStep( MonoSingleton<NewHandManager>.Inst.Step );
@@ -93,7 +93,7 @@ public class UI002 : BaseUI
 							}
 							else if( GConst.GAME_FIRM == eFirm.Tw )
 							{
-									MonoSingleton<UIManager>.Inst.OpenUI ( ( int )eUI.UI030);
+									MonoSingleton<UIManager>.Inst.OpenUI ( ( int )eUIID.UI030);
 							}
 							// An empty ID means there is no server account yet, so one is created.
 							// Otherwise friends, polling and account data are requested.

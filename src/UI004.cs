@@ -62,7 +62,7 @@ public class UI004:BaseUI
 		if(mNameLabel.text == Singleton<GTextConst>.Inst[6]||mNameLabel.text.IndexOf(" ") > -1 
 			||Singleton<GTextConst >.Inst.IsIllegalText(mNameLabel.text))
 		{
-			Singleton<GMessage>.Inst.ShowCentralMsg(320, false);
+			Singleton<CentralMsgSys>.Inst.ShowCentralMsg(320, false);
 			return;
 		}
 

@@ -71,7 +71,7 @@ public class UI005:BaseUI
 
 	public void DoClose()
 	{
-		MonoSingleton<UIManager>.Inst.CloseUI((int)UItype.UI005);
+		MonoSingleton<UIManager>.Inst.CloseUI((int)eUIID.UI005);
 	}
 
 

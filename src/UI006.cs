@@ -367,7 +367,7 @@ public class UI006:BaseUI
 			Singleton<GameDataManager>.Inst.Save();
 			mIsSend = false;
 		}
-		MonoSingleton<UIManager>.Inst.CloseUI((int)UItype.UI006);
+		MonoSingleton<UIManager>.Inst.CloseUI((int)eUIID.UI006);
 	}
 	
 	private void DoAddFriend()

@@ -301,29 +301,29 @@ public class UI007:BaseUI
 
 	private void DoClose()
 	{
-		MonoSingleton<UIManager>.Inst.CloseUI((int)UItype.UI007);
+		MonoSingleton<UIManager>.Inst.CloseUI((int)eUIID.UI007);
 	}
 	
 	private void DoHelp()
 	{
-		MonoSingleton<UIManager>.Inst.OpenUI((int)UItype.UI005);
+		MonoSingleton<UIManager>.Inst.OpenUI((int)eUIID.UI005);
 	}
 	
 	private void DoStart()
 	{
 		if(Singleton<GPlayer>.Inst.IsDataError)
 		{
-			Singleton<GMessage>.Inst.ShowCentralMsg(309);
+			Singleton<CentralMsgSys>.Inst.ShowCentralMsg(309);
 			return;
 		}
 		// DecPower returning false leads to screen UI012 instead of starting.
 		if(Singleton<GPlayer>.Inst.DecPower())
 		{
 			MonoSingleton<Protocol>.Inst.SendStartStage(Singleton<AnimalBoard>.Inst.NowStageNo);
-			MonoSingleton<UIManager>.Inst.CloseUI((int)UItype.UI007);
-			MonoSingleton<UIManager>.Inst.CloseUI((int)UItype.UI008);
-			MonoSingleton<UIManager>.Inst.CloseUI((int)UItype.UI009);
-			MonoSingleton<UIManager>.Inst.OpenUI((int)UItype.UI001);
+			MonoSingleton<UIManager>.Inst.CloseUI((int)eUIID.UI007);
+			MonoSingleton<UIManager>.Inst.CloseUI((int)eUIID.UI008);
+			MonoSingleton<UIManager>.Inst.CloseUI((int)eUIID.UI009);
+			MonoSingleton<UIManager>.Inst.OpenUI((int)eUIID.UI001);
 
 			// The board is locked and, for boss stages, UI029 opens instead of UI009.
 			Singleton<AnimalBoard>.Inst.StageControlEnable(false);
@@ -333,13 +333,13 @@ public class UI007:BaseUI
 			}
 			else
 			{
-				MonoSingleton<UIManager>.Inst.OpenUI((int)UItype.UI009);
+				MonoSingleton<UIManager>.Inst.OpenUI((int)eUIID.UI009);
 			}
 		}
 		else
 		{
-			MonoSingleton<UIManager>.Inst.CloseUI((int)UItype.UI007);
-			MonoSingleton<UIManager>.Inst.OpenUI((int)UItype.UI012);
+			MonoSingleton<UIManager>.Inst.CloseUI((int)eUIID.UI007);
+			MonoSingleton<UIManager>.Inst.OpenUI((int)eUIID.UI012);
 		}
 	}
 	

@@ -1,0 +1,80 @@
+// The start: a console program that plays the engine's part for the game's scripts, and no more.
+using System;
+using UnityEngine;
+
+Host.Start(args.Length > 0 ? args[0] : "Main");
+string line;
+while (!Engine.IsQuit && (line = Console.ReadLine()) != null && line.Trim() != "quit")
+{
+	Console.Write(Host.Command(line));
+}
+Host.Stop();
+
+public static class Host
+{
+	private static GameServer mServer;
+
+	// Makes the scene: "Main Camera" with the named script and what its scene would give it.
+	public static void Start(string script)
+	{
+		Application.platform = RuntimePlatform.Android;
+		string url = Environment.GetEnvironmentVariable("GAME_SERVER");
+		if (!string.IsNullOrEmpty(url))
+		{
+			mServer = new GameServer(url, GConst.GAME_VERSION_STRING, Environment.GetEnvironmentVariable("GAME_SERVER_DATA"));
+			mServer.Start();
+		}
+		GameObject camera = new GameObject("Main Camera");
+		switch (script)
+		{
+		case "TestFB": camera.AddComponent<TestFB>(); break;
+		case "TestMove": camera.AddComponent<TestMove>(); break;
+		case "TestMusic":
+			camera.AddComponent<AudioSource>();
+			camera.AddComponent<TestMusic>().music = Resources.Load<AudioClip>("Sound/6");
+			break;
+		default: camera.AddComponent<Main>(); break;
+		}
+		Engine.Frame();
+	}
+
+	// One typed command, then a frame; answers what `screen` shows.
+	public static string Command(string line)
+	{
+		string[] word = line.Trim().Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
+		string answer = "";
+		switch (word.Length > 0 ? word[0] : "")
+		{
+		case "wait": Engine.Run(float.Parse(word[1])); break;
+		case "send": GameObject.Find(word[1]).SendMessage(word[2].Split(' ')[0], Arg(word[2])); break;
+		case "type": GameObject.Find(word[1]).GetComponent<UILabel>().text = word.Length > 2 ? word[2] : ""; break;
+		case "press": Engine.Press(line.Trim().Substring(6)); break;
+		case "key": Engine.HoldKey(Enum.Parse<KeyCode>(word[1])); break;
+		case "pause": Engine.Pause(true); break;
+		case "resume": Engine.Pause(false); break;
+		case "screen": answer = Engine.Screen() + "\n"; break;
+		case "": break;
+		default: answer = "unknown command: " + word[0] + "\n"; break;
+		}
+		Engine.Frame();
+		return answer;
+	}
+
+	public static void Stop()
+	{
+		Engine.Reset();
+		if (mServer != null) mServer.Stop();
+		mServer = null;
+	}
+
+	private static object Arg(string methodAndArg)
+	{
+		string[] part = methodAndArg.Split(' ', 2);
+		if (part.Length < 2) return null;
+		int number;
+		bool flag;
+		if (int.TryParse(part[1], out number)) return number;
+		if (bool.TryParse(part[1], out flag)) return flag;
+		return part[1];
+	}
+}
