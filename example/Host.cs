@@ -12,7 +12,8 @@ Host.Stop();
 
 public static class Host
 {
-	private static GameServer mServer;
+	// The game server stand-in, when GAME_SERVER is set.
+	public static GameServer Server { get; private set; }
 
 	// Makes the scene: "Main Camera" with the named script and what its scene would give it.
 	public static void Start(string script)
@@ -21,8 +22,8 @@ public static class Host
 		string url = Environment.GetEnvironmentVariable("GAME_SERVER");
 		if (!string.IsNullOrEmpty(url))
 		{
-			mServer = new GameServer(url, GConst.GAME_VERSION_STRING, Environment.GetEnvironmentVariable("GAME_SERVER_DATA"));
-			mServer.Start();
+			Server = new GameServer(url, GConst.GAME_VERSION_STRING, Environment.GetEnvironmentVariable("GAME_SERVER_DATA"));
+			Server.Start();
 		}
 		GameObject camera = new GameObject("Main Camera");
 		switch (script)
@@ -63,8 +64,8 @@ public static class Host
 	public static void Stop()
 	{
 		Engine.Reset();
-		if (mServer != null) mServer.Stop();
-		mServer = null;
+		if (Server != null) Server.Stop();
+		Server = null;
 	}
 
 	private static object Arg(string methodAndArg)
