@@ -43,6 +43,7 @@ public class ScreenTests : GameTest
 		Assert.Equal("Zed", Player.Name);
 		Assert.Contains("\"Zed\"", File.ReadAllText(Path.Combine(Application.persistentDataPath, "player.json")));
 		Assert.True(ComponentUtil.GetComponent<Main>("Main Camera").IsGameStart);
+		Assert.False(Singleton<PluginMgr>.Inst.IsShowBanner);
 	}
 
 	[Fact]
@@ -147,6 +148,7 @@ public class ScreenTests : GameTest
 		Click("UI001/G04/B01");
 		Assert.False(cube.IsUseItem);
 		Click("UI001/G04/B02");
+		Assert.False(cube.IsUseItem);
 		Assert.Equal("2", Label("L002"));
 		Assert.True(Received("DelItem"));
 		Assert.Contains("PlayOneShot 24", Log.ToString());
