@@ -47,7 +47,10 @@ public static class Host
 		switch (word.Length > 0 ? word[0] : "")
 		{
 		case "wait": Engine.Run(float.Parse(word[1])); break;
-		case "send": GameObject.Find(word[1]).SendMessage(word[2].Split(' ')[0], Arg(word[2])); break;
+		case "send":
+			string[] call = word[2].Split(' ', 2);
+			GameObject.Find(word[1]).SendMessage(call[0], call.Length > 1 ? Arg(call[1]) : null);
+			break;
 		case "type": GameObject.Find(word[1]).GetComponent<UILabel>().text = word.Length > 2 ? word[2] : ""; break;
 		case "press": Engine.Press(line.Trim().Substring(6)); break;
 		case "key": Engine.HoldKey(Enum.Parse<KeyCode>(word[1])); break;
@@ -68,14 +71,13 @@ public static class Host
 		Server = null;
 	}
 
-	private static object Arg(string methodAndArg)
+	// ARG as int, true/false or text.
+	private static object Arg(string text)
 	{
-		string[] part = methodAndArg.Split(' ', 2);
-		if (part.Length < 2) return null;
 		int number;
 		bool flag;
-		if (int.TryParse(part[1], out number)) return number;
-		if (bool.TryParse(part[1], out flag)) return flag;
-		return part[1];
+		if (int.TryParse(text, out number)) return number;
+		if (bool.TryParse(text, out flag)) return flag;
+		return text;
 	}
 }

@@ -7,7 +7,7 @@ public class AnimalBoard : Singleton<AnimalBoard>
 	// The board's input switch.
 	public bool IsControlEnable { get; private set; } = true;
 
-	private sStageCondition NowStage { get { return Singleton<GData>.Inst.StageCondition(NowStageNo); } }
+	public sStageCondition NowStage { get { return Singleton<GData>.Inst.StageCondition(NowStageNo); } }
 
 	public bool IsBossStage { get { return NowStage.IsBoss; } }
 

@@ -25,7 +25,7 @@ public class CubeManager : MonoSingleton<CubeManager>
 		IsThrowEnd = false;
 		RoundManager round = MonoSingleton<RoundManager>.Inst;
 		// Throw-limit stage: one throw less.
-		if (Singleton<GData>.Inst.StageCondition(Singleton<AnimalBoard>.Inst.NowStageNo).Condition.Kind == 2 && round.RemainValue > 0)
+		if (Singleton<AnimalBoard>.Inst.NowStage.Condition.Kind == 2 && round.RemainValue > 0)
 		{
 			round.RemainValue--;
 			round.ShowRemainValue();

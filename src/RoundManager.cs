@@ -17,7 +17,7 @@ public class RoundManager : MonoSingleton<RoundManager>
 	// A stage with a limit gets GConst.ADDROUNDNUM more; false without a limit.
 	public bool AddRemainValue()
 	{
-		if (Singleton<GData>.Inst.StageCondition(Singleton<AnimalBoard>.Inst.NowStageNo).Condition.Kind == 0) return false;
+		if (Singleton<AnimalBoard>.Inst.NowStage.Condition.Kind == 0) return false;
 		RemainValue += GConst.ADDROUNDNUM;
 		ShowRemainValue();
 		return true;
