@@ -1,12 +1,20 @@
 // The start: a console program that plays the engine's part for the game's scripts, and no more.
 using System;
 using UnityEngine;
+using WelbeTec.DesignPattern;
 
 Host.Start(args.Length > 0 ? args[0] : "Main");
 string line;
 while (!Engine.IsQuit && (line = Console.ReadLine()) != null && line.Trim() != "quit")
 {
-	Console.Write(Host.Command(line));
+	try
+	{
+		Console.Write(Host.Command(line));
+	}
+	catch (Exception e)
+	{
+		Console.WriteLine(e.Message);
+	}
 }
 Host.Stop();
 
@@ -39,7 +47,7 @@ public static class Host
 		Engine.Frame();
 	}
 
-	// One typed command, then a frame; answers what `screen` shows.
+	// One typed command, then a frame; `screen` answers what that frame showed.
 	public static string Command(string line)
 	{
 		string[] word = line.Trim().Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
@@ -47,6 +55,7 @@ public static class Host
 		switch (word.Length > 0 ? word[0] : "")
 		{
 		case "wait": Engine.Run(float.Parse(word[1])); break;
+		case "stage": Singleton<AnimalBoard>.Inst.NowStageNo = int.Parse(word[1]); break;
 		case "send":
 			string[] call = word[2].Split(' ', 2);
 			GameObject.Find(word[1]).SendMessage(call[0], call.Length > 1 ? Arg(call[1]) : null);
@@ -56,12 +65,11 @@ public static class Host
 		case "key": Engine.HoldKey(Enum.Parse<KeyCode>(word[1])); break;
 		case "pause": Engine.Pause(true); break;
 		case "resume": Engine.Pause(false); break;
-		case "screen": answer = Engine.Screen() + "\n"; break;
-		case "": break;
+		case "screen": case "": break;
 		default: answer = "unknown command: " + word[0] + "\n"; break;
 		}
 		Engine.Frame();
-		return answer;
+		return word.Length > 0 && word[0] == "screen" ? Engine.Screen() + "\n" : answer;
 	}
 
 	public static void Stop()

@@ -109,7 +109,7 @@ public abstract class GameTest : IDisposable
 		Saved("p100", "Ann");
 		Start();
 		Login();
-		Singleton<AnimalBoard>.Inst.NowStageNo = stageNo;
+		Do("stage " + stageNo);
 		MonoSingleton<UIManager>.Inst.OpenUI((int)eUIID.UI007);
 		Click("UI007/G01/B03");
 		return Screen<UI001>(eUIID.UI001);

@@ -19,7 +19,7 @@ public class StartTests : GameTest
 	}
 
 	[Fact]
-	public void BackKeyOpensTheExitDialogOncePerSecondButNotInTheGuide()
+	public void BackKeyOpensTheExitDialogOnceButNotInTheGuideAndItsAnswerCancelsOrQuits()
 	{
 		Start();
 		Do("key Escape");
@@ -27,9 +27,12 @@ public class StartTests : GameTest
 		MonoSingleton<NewHandManager>.Inst.Step = 20;
 		Do("key Escape");
 		Do("key Escape");
-		Do("wait 1.1");
+		Assert.Contains("button: Cancel", Do("screen"));
+		Do("press Cancel");
 		Do("key Escape");
 		Assert.Equal(2, Log.ToString().Split("exit dialog").Length - 1);
+		Do("press Exit");
+		Assert.True(Engine.IsQuit);
 	}
 
 	[Fact]
