@@ -11,7 +11,7 @@ public class RuleTests : GameTest
 	public void FirstStarTakesSlotOneForARatioBetweenTwoAndAHalfAndFivePercent()
 	{
 		Play(5);
-		Singleton<AnimalBoard>.Inst.NowStageNo = 2;
+		Do("stage 2");
 		MonoSingleton<UIManager>.Inst.OpenUI((int)eUIID.UI001);
 		Assert.Equal(new Vector3(-57, 25, 0), GameObject.Find("UI001/G03/S01/S01").transform.localPosition);
 		Assert.Equal(new Vector3(-71, 30, 0), GameObject.Find("UI001/G03/S01/S02").transform.localPosition);
@@ -21,7 +21,7 @@ public class RuleTests : GameTest
 	public void AddRoundIsKeptInAStageWithoutALimit()
 	{
 		Play(5);
-		Singleton<AnimalBoard>.Inst.NowStageNo = 3;
+		Do("stage 3");
 		MonoSingleton<UIManager>.Inst.OpenUI((int)eUIID.UI001);
 		Click("UI001/G04/B05");
 		Assert.Equal(3, Player.ItemNum(5));
