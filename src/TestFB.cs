@@ -90,6 +90,8 @@ public class TestFB : MonoBehaviour {
 	}
 	private void Login(FBResult result){
 		msg = result.Text;
+		// A failed or cancelled login sends no requests.
+		if (result.Error != null || !FB.IsLoggedIn) return;
 		
         FB.API ("me?fields=name", Facebook.HttpMethod.GET, UserCallBack);
         
@@ -116,6 +118,7 @@ public class TestFB : MonoBehaviour {
 	}
     
 	private void FriendsCallBack(FBResult result){
+        if (result.Error != null) return;
         SaveFriendsData(result.Text);
 	}
     
@@ -127,8 +130,8 @@ public class TestFB : MonoBehaviour {
         object dataObj;
         List <object> listData = new List<object>();
                     
-        // Each page's "data" entries are appended, so mFriendList keeps growing with every Next or
-        // Previous click and never drops earlier pages.
+        // Each page's "data" entries are appended, so mFriendList keeps every friend of the pages
+        // seen; a friend already held (a page loaded again by Previous) is not added twice.
         if (responseDict.TryGetValue ("data", out dataObj)) {
             listData = (List<object>)dataObj;
             
@@ -139,6 +142,7 @@ public class TestFB : MonoBehaviour {
                 //取得朋友ID 跟 name
                 eachFriendDict["id"] = (string)listDict["id"];
                 eachFriendDict["name"] = (string)listDict["name"];
+                if (mFriendList.Exists(f => f["id"] == eachFriendDict["id"])) continue;
             
                 mFriendList.Add(eachFriendDict);
                 Debug.Log("ID:" + eachFriendDict["id"] +", Name:" + eachFriendDict["name"]);
@@ -175,6 +179,7 @@ public class TestFB : MonoBehaviour {
 	     
 	private void FriendCallBack(FBResult result){
         Debug.Log("FriendCallBack:" + result.Text);
+        if (result.Error != null) return;
         string response = result.Text;
         
         Dictionary<string, object> responseDict = Json.Deserialize(response) as Dictionary<string, object>;
@@ -248,6 +253,8 @@ public class TestFB : MonoBehaviour {
     IEnumerator GetNextPageFriend(string url) {
        	WWW www = new WWW(url);
         yield return www;
+        // A failed download leaves the list and the buttons as they were.
+        if (www.error != null) yield break;
        
         // Paging URLs already carry their full query, so they are fetched directly and parsed like
         // the first page.
@@ -259,7 +266,8 @@ public class TestFB : MonoBehaviour {
 		
         IDictionary dict = Json.Deserialize(result.Text) as IDictionary;
         
-        // This throws if the response has no "name" key or does not parse to a dictionary.
+        // An error reply, or one that does not parse to a dictionary, leaves the name as it was.
+        if (result.Error != null || dict == null) return;
         fbname = dict["name"].ToString();
 	}
 	

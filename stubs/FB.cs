@@ -24,6 +24,7 @@ public static class FB
 {
 	public static string UserId { get; private set; }
 	public static string AccessToken { get; private set; }
+	public static bool IsLoggedIn { get { return UserId != null; } }
 
 	public static void Init(InitDelegate onInitComplete, HideUnityDelegate onHideUnity)
 	{
