@@ -24,8 +24,23 @@ namespace UnityEngine
 
 		public static bool IsQuit;
 
-		// Start once, Update, coroutines, due invokes, OnGUI, then time advances one frame.
+		// Start once, Update, coroutines, due invokes, OnGUI, then time advances one frame. The frame's
+		// presses and keys are used up even when a script throws.
 		public static void Frame()
+		{
+			try
+			{
+				Step();
+			}
+			finally
+			{
+				mPressList.Clear();
+				mKeyList.Clear();
+				Time.time += Time.deltaTime;
+			}
+		}
+
+		private static void Step()
 		{
 			Time.deltaTime = Time.timeScale / 30f;
 			List<MonoBehaviour> all = Behaviours();
@@ -50,9 +65,6 @@ namespace UnityEngine
 			}
 			mGuiList.Clear();
 			foreach (MonoBehaviour b in all) if (Live(b)) b.Msg("OnGUI");
-			mPressList.Clear();
-			mKeyList.Clear();
-			Time.time += Time.deltaTime;
 		}
 
 		public static void Run(float seconds)
