@@ -47,7 +47,7 @@ public class Main : MonoBehaviour
             if (MonoSingleton<UIManager>.Inst.IsUIVisible((int)eUIID.Live))
             {
                 UI001 ui = MonoSingleton<UIManager>.Inst.GetUIComponent((int)eUIID.Live) as UI001;
-                (ui ).DoOption();
+                ui.DoOption();
             }
             // 如果在其他介面, 跳出離開訊息.
             else if (!mIsShowedExitMessage)

@@ -109,7 +109,7 @@ public class TestFB : MonoBehaviour {
 		Debug.Log("path:" + path.Split('?')[0]);
 		WWW www = new WWW(path);
 		yield return www;
-		if(string.IsNullOrEmpty(www.text.ToString())) {
+		if(string.IsNullOrEmpty(www.text)) {
 			Debug.Log ("Text is null.");
 		}else{
 			
@@ -187,7 +187,7 @@ public class TestFB : MonoBehaviour {
         List <object> listData = new List<object>();
         
         foreach ( KeyValuePair<string, object> item in responseDict) {
-            Debug.Log("Response Key:" + item.Key.ToString() + ", Value:" + item.Value.ToString());
+            Debug.Log("Response Key:" + item.Key + ", Value:" + item.Value.ToString());
         }
         
         if (responseDict.TryGetValue ("data", out dataObj)) {
@@ -230,7 +230,7 @@ public class TestFB : MonoBehaviour {
             Dictionary<string, object> pagingDict = (Dictionary<string, object>)pagingObj;
             
             foreach ( KeyValuePair<string, object> item in pagingDict) {
-                Debug.Log("key:" + item.Key.ToString() + ", value:" + item.Value.ToString());
+                Debug.Log("key:" + item.Key + ", value:" + item.Value.ToString());
             }
             
             

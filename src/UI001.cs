@@ -36,7 +36,7 @@ public class UI001 : BaseUI
 		private int mStageMode;
 	
 		private const int ITEMBTNNUM = 5;
-		private System.Collections.Generic.Dictionary<eItemType, int> mItemQuantity;
+		private Dictionary<eItemType, int> mItemQuantity;
 		private UIBtnMsg[] mItemBtnAy = new UIBtnMsg[ITEMBTNNUM];
 		private UIGrid mItemGrid;
 		private GameObject[] mItemBigBubble = new GameObject[ITEMBTNNUM];
@@ -300,8 +300,8 @@ public class UI001 : BaseUI
 				// (-181, 42). A ratio of exactly 0 matches no slot, so that star keeps its
 				// previous position.
 				mTargetStarAy [ 2 ].transform.localPosition = mStarPositoinAy [ MAXSTARPOSNUM - 1 ].Postion;
-				float temp = ( float )mScoreAy [ 0 ] / ( float ) mScoreAy [ 2 ];
-				float temp2 = ( float )mScoreAy [ 1 ] / ( float ) mScoreAy [ 2 ];
+				float temp = ( float )mScoreAy [ 0 ] / mScoreAy [ 2 ];
+				float temp2 = ( float )mScoreAy [ 1 ] / mScoreAy [ 2 ];
 				for ( int i=0; i<MAXSTARPOSNUM; i++ )
 				{
 						if ( temp > mStarPositoinAy [ i ].Mini && temp <= mStarPositoinAy [ i ].Max )
@@ -639,7 +639,7 @@ public class UI001 : BaseUI
 				}
 				else
 				{
-						mScoreBar.fillAmount = ( float ) score / ( float ) mMaxScore;
+						mScoreBar.fillAmount = ( float ) score / mMaxScore;
 				}
 		}
 	
@@ -678,7 +678,7 @@ public class UI001 : BaseUI
 		{
 				// Only the first iTween component on the object is checked for the "CountDown"
 				// name.
-				iTween tw = base.gameObject.GetComponent<iTween> ();
+				iTween tw = gameObject.GetComponent<iTween> ();
 				if ( tw != null && tw._name == "CountDown" )
 				{
 						iTween.StopByName ( "CountDown" );

@@ -64,11 +64,11 @@ public class UI006:BaseUI
 	{
 		Singleton<GTextConst>.Inst.LabelText("UI006/P02/B02/L01", 82);
 		
-		mNumInfoObj = GameObjectUtil.FindChildGameObjectByName(base.gameObject, "S04");
+		mNumInfoObj = GameObjectUtil.FindChildGameObjectByName(gameObject, "S04");
 		mNumLabel = ComponentUtil.GetComponent<UILabel>("UI006/S04/L02");
 		mTitleLabel = ComponentUtil.GetComponent<UILabel>("UI006/S03/L01");
 		mSprite5 = ComponentUtil.GetComponent<UISprite>("UI006/S05");
-		mObjPfb = GameObjectUtil.FindChildGameObjectByName(base.gameObject, "G00");
+		mObjPfb = GameObjectUtil.FindChildGameObjectByName(gameObject, "G00");
 		GameObject checkBtn = GameObjectUtil.FindChildGameObjectByName(mObjPfb, "B01");
 		if(checkBtn != null)
 		{
@@ -76,12 +76,12 @@ public class UI006:BaseUI
 			UIBtnMsg msg = checkBtn.AddComponent<UIBtnMsg>();
 			// The template's toggle is wired with index 0; copies made from it keep the same
 			// UIBtnMsg and are rewired in AddItem.
-			msg.SetOnClickFunction(base.gameObject, "DoCheckClick", 0);
+			msg.SetOnClickFunction(gameObject, "DoCheckClick", 0);
 		}
 		mObjPfb.SetActive(false);
 		// The template row G00 is slot 0 of mItemList, so rows created later start at index 1.
 		mItemList.Add(mObjPfb);
-		mScrollView = GameObjectUtil.FindChildGameObjectByName(base.gameObject, "P01");
+		mScrollView = GameObjectUtil.FindChildGameObjectByName(gameObject, "P01");
 		ComponentUtil.SetButtonClickEvt(this, "B01", "DoColse");
 		
 		mNeedBtn = ComponentUtil.SetButtonClickEvt(this, "B02", "DoNeedHelp");
@@ -316,7 +316,7 @@ public class UI006:BaseUI
 				if(index >= itemNum)
 				{
 					UIBtnMsg msg = checkBtn.GetComponent<UIBtnMsg>();
-					msg.SetOnClickFunction(base.gameObject, "DoCheckClick", index);
+					msg.SetOnClickFunction(gameObject, "DoCheckClick", index);
 				}
 			}
 			

@@ -48,10 +48,10 @@ public class UI007:BaseUI
 		Singleton<GTextConst>.Inst.LabelText("UI007/G01/B03/L01", 16);//プレイ
 		Singleton<GTextConst>.Inst.LabelText("UI007/G02/S03/L01", 17);//アイテム
 		
-		mObjPfb = GameObjectUtil.FindChildGameObjectByName(base.gameObject, "G001");
+		mObjPfb = GameObjectUtil.FindChildGameObjectByName(gameObject, "G001");
 		mObjPfb.SetActive(false);
-		mScrollView = GameObjectUtil.FindChildGameObjectByName(base.gameObject, "P01");
-		mStageInfoObj = GameObjectUtil.FindChildGameObjectByName(base.gameObject, "G01");
+		mScrollView = GameObjectUtil.FindChildGameObjectByName(gameObject, "P01");
+		mStageInfoObj = GameObjectUtil.FindChildGameObjectByName(gameObject, "G01");
 		{
 			GameObject temp;
 			for(int i = 0; i < ITEMLABELNUM; i++)
