@@ -19,26 +19,26 @@ public class GData : Singleton<GData>
 		{
 			string[] colAy = lineAy[i].TrimEnd('\r').Split('\t');
 			if (colAy.Length < 16) continue;
-			uint[] vAy = new uint[16];
-			for (int j = 0; j < 16; j++) vAy[j] = uint.Parse(colAy[j]);
+			uint[] valueAy = new uint[16];
+			for (int j = 0; j < 16; j++) valueAy[j] = uint.Parse(colAy[j]);
 			sStageCondition data = new sStageCondition();
-			data.ScoreAy = new uint[] { vAy[1], vAy[2], vAy[3] };
-			data.Condition = Value(vAy, 4);
+			data.ScoreAy = new uint[] { valueAy[1], valueAy[2], valueAy[3] };
+			data.Condition = Value(valueAy, 4);
 			data.TargetAy = new sStageValue[4];
-			for (int j = 0; j < 4; j++) data.TargetAy[j] = Value(vAy, 6 + j * 2);
-			data.StringNo = vAy[14];
-			data.IsBoss = vAy[15] != 0;
-			mStageDic[(int)vAy[0]] = data;
+			for (int j = 0; j < 4; j++) data.TargetAy[j] = Value(valueAy, 6 + j * 2);
+			data.StringNo = valueAy[14];
+			data.IsBoss = valueAy[15] != 0;
+			mStageDic[(int)valueAy[0]] = data;
 		}
 		yield return null;
 	}
 
-	private static sStageValue Value(uint[] vAy, int i)
+	private static sStageValue Value(uint[] valueAy, int i)
 	{
-		sStageValue v = new sStageValue();
-		v.Kind = (int)vAy[i];
-		v.Value = vAy[i + 1];
-		return v;
+		sStageValue value = new sStageValue();
+		value.Kind = (int)valueAy[i];
+		value.Value = valueAy[i + 1];
+		return value;
 	}
 
 	public sStageCondition StageCondition(int stageNo)

@@ -23,12 +23,12 @@ public class Protocol : MonoSingleton<Protocol>
 
 	public WWW SendSetPlayerName(string name)
 	{
-		return Send("SetPlayerName", a => MonoSingleton<UIManager>.Inst.HandleSetName((string)a["Name"]), "Name", name);
+		return Send("SetPlayerName", answer => MonoSingleton<UIManager>.Inst.HandleSetName((string)answer["Name"]), "Name", name);
 	}
 
 	public void SendFriendsList()
 	{
-		Send("FriendsList", a => Singleton<GPlayer>.Inst.SetFriendList(a["Friends"].ToObject<List<sFriend>>()));
+		Send("FriendsList", answer => Singleton<GPlayer>.Inst.SetFriendList(answer["Friends"].ToObject<List<sFriend>>()));
 	}
 
 	public void SendGlobalRank(int stage)
@@ -89,27 +89,27 @@ public class Protocol : MonoSingleton<Protocol>
 		if (onAnswer != null && string.IsNullOrEmpty(www.error)) onAnswer(JObject.Parse(www.text));
 	}
 
-	private void OnLogin(JObject a)
+	private void OnLogin(JObject answer)
 	{
 		GPlayer player = Singleton<GPlayer>.Inst;
-		player.Data.ID = (string)a["ID"];
-		player.Data.Name = (string)a["Name"];
+		player.Data.ID = (string)answer["ID"];
+		player.Data.Name = (string)answer["Name"];
 		Singleton<GameDataManager>.Inst.Save();
 		MonoSingleton<UIManager>.Inst.OpenUI((int)(player.Name == string.Empty ? eUIID.UI004 : eUIID.UI008));
 	}
 
-	private void OnCreate(JObject a)
+	private void OnCreate(JObject answer)
 	{
-		Singleton<GPlayer>.Inst.Data.ID = (string)a["ID"];
+		Singleton<GPlayer>.Inst.Data.ID = (string)answer["ID"];
 		Singleton<GameDataManager>.Inst.Save();
 	}
 
-	private void OnGlobalRank(JObject a)
+	private void OnGlobalRank(JObject answer)
 	{
 		UIManager ui = MonoSingleton<UIManager>.Inst;
 		if (ui.IsUIVisible((int)eUIID.UI007))
 		{
-			(ui.GetUIComponent((int)eUIID.UI007) as UI007).ShowRankData(a["Ranks"].ToObject<List<sRank>>());
+			(ui.GetUIComponent((int)eUIID.UI007) as UI007).ShowRankData(answer["Ranks"].ToObject<List<sRank>>());
 		}
 	}
 }

@@ -200,12 +200,12 @@ public class TestFB : MonoBehaviour {
                 
                 // Each friend is expected to carry picture.data.url. A missing key throws
                 // KeyNotFoundException.
-                Dictionary<string, object> listDict2 = (Dictionary<string, object>)listDict["picture"];
-                Dictionary<string, object> listDict3 = (Dictionary<string, object>)listDict2["data"];
+                Dictionary<string, object> pictureDict = (Dictionary<string, object>)listDict["picture"];
+                Dictionary<string, object> pictureDataDict = (Dictionary<string, object>)pictureDict["data"];
                 
                 eachFriendDict["id"] = (string)listDict["id"];
                 eachFriendDict["name"] = (string)listDict["name"];
-                eachFriendDict["image_url"] = (string)listDict3["url"];
+                eachFriendDict["image_url"] = (string)pictureDataDict["url"];
             
                 mFriendList.Add(eachFriendDict);
                 StartCoroutine(GetFriendPic(eachFriendDict["image_url"]));

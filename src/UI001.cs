@@ -216,15 +216,15 @@ public class UI001 : BaseUI
 		{
 				// SetTargetStar runs before the Kind check, so the stars are placed even for a
 				// stage with no limit condition.
-				var obj = Singleton<GData>.Inst.StageCondition( Singleton<AnimalBoard>.Inst.NowStageNo );
-				mScoreAy = obj.ScoreAy;
-				mMaxScore = obj.ScoreAy[2];
+				var stage = Singleton<GData>.Inst.StageCondition( Singleton<AnimalBoard>.Inst.NowStageNo );
+				mScoreAy = stage.ScoreAy;
+				mMaxScore = stage.ScoreAy[2];
 				SetTargetStar ();
 				// With Kind 0, the limit text, item button 4 and target boxes keep whatever the
 				// previous stage left them as.
-				if ( obj.Condition.Kind == 0 ) return;
+				if ( stage.Condition.Kind == 0 ) return;
 				
-				mStageMode = obj.Condition.Kind;
+				mStageMode = stage.Condition.Kind;
 				switch( mStageMode )
 				{
 				case 1:	// DropLimit
@@ -240,17 +240,17 @@ public class UI001 : BaseUI
 				// Reposition after toggling button 4 so the remaining buttons stay evenly spaced.
 				mItemGrid.Reposition ();
 		
-				UpdateLimitNum ( obj.Condition.Value );
+				UpdateLimitNum ( stage.Condition.Value );
 				for ( int i=0; i<MAXTARGETNUM; i++ )
 				{
 						// A Kind above 0 means the slot has a goal. Its tick mark stays hidden
 						// until UpdateTargetNum reports 0.
-						if ( obj.TargetAy[i].Kind > 0 )
+						if ( stage.TargetAy[i].Kind > 0 )
 						{
 								mTargetBoxAy[i].SetActive ( true );
 								mHookObjAy[i].SetActive ( false );
-								MonoSingleton<UIManager>.Inst.SetStageTargetGridSprite ( mTargetSprAy [i], obj.TargetAy [ i ].Kind );
-								mTargetLabAy [ i ].text = obj.TargetAy [ i ].Value.ToString ();
+								MonoSingleton<UIManager>.Inst.SetStageTargetGridSprite ( mTargetSprAy [i], stage.TargetAy [ i ].Kind );
+								mTargetLabAy [ i ].text = stage.TargetAy [ i ].Value.ToString ();
 						}
 						else
 						{
@@ -271,13 +271,13 @@ public class UI001 : BaseUI
 		{
 				// Item IDs are 1-based and map to label index ID-1. SetItemNumLabel ignores IDs
 				// outside 1..5.
-				int lenth = Singleton<GPlayer>.Inst.Data.ItemAy.Length;
-				if ( lenth == 0 )
+				int length = Singleton<GPlayer>.Inst.Data.ItemAy.Length;
+				if ( length == 0 )
 				{
 						return;
 				}
 				
-				for ( int i=0; i<lenth; i++ )
+				for ( int i=0; i<length; i++ )
 				{
 						SetItemNumLabel ( Singleton<GPlayer>.Inst.Data.ItemAy[i].ID - 1, Singleton<GPlayer>.Inst.Data.ItemAy[i].Num );
 				}
@@ -300,15 +300,15 @@ public class UI001 : BaseUI
 				// (-181, 42). A ratio of exactly 0 matches no slot, so that star keeps its
 				// previous position.
 				mTargetStarAy [ 2 ].transform.localPosition = mStarPositoinAy [ MAXSTARPOSNUM - 1 ].Postion;
-				float temp = ( float )mScoreAy [ 0 ] / mScoreAy [ 2 ];
-				float temp2 = ( float )mScoreAy [ 1 ] / mScoreAy [ 2 ];
+				float firstStarRatio = ( float )mScoreAy [ 0 ] / mScoreAy [ 2 ];
+				float secondStarRatio = ( float )mScoreAy [ 1 ] / mScoreAy [ 2 ];
 				for ( int i=0; i<MAXSTARPOSNUM; i++ )
 				{
-						if ( temp > mStarPositoinAy [ i ].Mini && temp <= mStarPositoinAy [ i ].Max )
+						if ( firstStarRatio > mStarPositoinAy [ i ].Mini && firstStarRatio <= mStarPositoinAy [ i ].Max )
 						{
 								mTargetStarAy [ 0 ].transform.localPosition = mStarPositoinAy [ i ].Postion;
 						}
-						if ( temp2 > mStarPositoinAy [ i ].Mini && temp2 <= mStarPositoinAy [ i ].Max )
+						if ( secondStarRatio > mStarPositoinAy [ i ].Mini && secondStarRatio <= mStarPositoinAy [ i ].Max )
 						{
 								mTargetStarAy [ 1 ].transform.localPosition = mStarPositoinAy [ i ].Postion;
 						}
@@ -316,7 +316,7 @@ public class UI001 : BaseUI
 		}
 	
 		// 使用道具後的行為被包裝中
-		private void DoItemFunction ( GameObject obj )
+		private void DoItemFunction ( GameObject button )
 		{
 				// Taps are ignored while the board is still settling or during bonus time.
 				if ( !MonoSingleton<CubeManager>.Inst.IsFullEnd )	
@@ -324,7 +324,7 @@ public class UI001 : BaseUI
 			    if ( MonoSingleton<CubeManager>.Inst.IsBonusTime ) 
 				        return;
 		
-				int index = obj.GetComponent<UIBtnMsg>().Index;
+				int index = button.GetComponent<UIBtnMsg>().Index;
 				// Item ID is button index + 1. With none owned and zero money, UI013 opens;
 				// otherwise the purchase dialog for that item opens. The countdown is paused in
 				// both cases.
@@ -342,19 +342,19 @@ public class UI001 : BaseUI
 				}
 				
 				// The eItemType value equals the button index.
-				eItemType it = EnumUtil.IntToEnum<eItemType> ( index );
+				eItemType itemType = EnumUtil.IntToEnum<eItemType> ( index );
 				eItemType lastUsing = MonoSingleton<CubeManager>.Inst.UsingItem;
 				// Switching to a different item clears the highlight on every button before the
 				// new one is set.
-				if ( it != MonoSingleton<CubeManager>.Inst.UsingItem )
+				if ( itemType != MonoSingleton<CubeManager>.Inst.UsingItem )
 				{
 						ResetItemBtnStatus ();
 				}
-				MonoSingleton<CubeManager>.Inst.UsingItem = it;
+				MonoSingleton<CubeManager>.Inst.UsingItem = itemType;
 		        // UsingItem is assigned before the cap check, so the selection changes even when
 		        // the item is then refused.
-		        if ( !CheckItemCanUseQuantity ( it )) return;
-				switch ( it )
+		        if ( !CheckItemCanUseQuantity ( itemType )) return;
+				switch ( itemType )
 				{
 				case eItemType.Evolution:
 						// Tapping the same item again toggles it off. Selecting it after another
@@ -426,8 +426,8 @@ public class UI001 : BaseUI
 				Singleton<GameDataManager>.Inst.Save ();
 				MonoSingleton<Protocol>.Inst.SendDelItem ( id, 1 );
 				SetItemNumLabel ( id - 1, Singleton<GPlayer>.Inst.ItemNum ( id ) );
-				eItemType itt = EnumUtil.IntToEnum<eItemType> ( id - 1 );
-				mItemQuantity[itt]--;
+				eItemType itemType = EnumUtil.IntToEnum<eItemType> ( id - 1 );
+				mItemQuantity[itemType]--;
 		}
 	
 		public void ResetItemBtnStatus ()

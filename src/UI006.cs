@@ -326,14 +326,14 @@ public class UI006:BaseUI
 		
 		SetName(itemObj, data.Name);
 		SetHeadPic(itemObj, data.HeadPic);
-		GameObject temp = GameObjectUtil.FindChildGameObjectByName(itemObj, "T01");
-		if(temp != null)
+		GameObject textureObj = GameObjectUtil.FindChildGameObjectByName(itemObj, "T01");
+		if(textureObj != null)
 		{
 			// Facebook pictures are applied only when the player is logged in to Facebook.
 			if(!string.IsNullOrEmpty(Singleton<FBManager>.Inst.MyFBID))
 			{
 				Texture2D texture = Singleton<GPlayer>.Inst.GetFriendTexture(data.ID);
-				MonoSingleton<UIManager>.Inst.SetUITexture(temp, texture);
+				MonoSingleton<UIManager>.Inst.SetUITexture(textureObj, texture);
 			}
 		}
 	}
@@ -349,8 +349,8 @@ public class UI006:BaseUI
 	private void SetHeadPic(GameObject itemObj, int kind)
 	{
 		GameObject obj = GameObjectUtil.FindChildGameObjectByName(itemObj, "S01");
-		UISprite temp = obj.GetComponent<UISprite>();
-		MonoSingleton<UIManager>.Inst.SetHeadPicSprite(temp, kind);
+		UISprite sprite = obj.GetComponent<UISprite>();
+		MonoSingleton<UIManager>.Inst.SetHeadPicSprite(sprite, kind);
 	}
 
 
@@ -421,7 +421,7 @@ public class UI006:BaseUI
 			return;
 		}
 
-		string[] idst = mSelectList.ToArray();
+		string[] ids = mSelectList.ToArray();
 		// Only the two send modes send mail; in friend mode this returns without sending.
 		switch(mUIMode)
 		{
@@ -429,20 +429,20 @@ public class UI006:BaseUI
 			mIsSend = true;
 			for(int i = 0; i < num; i++)
 			{
-				Singleton<GPlayer>.Inst.AddInvitePowerID(idst[i]);
+				Singleton<GPlayer>.Inst.AddInvitePowerID(ids[i]);
 			}
 			break;
 		case UIMODEGIVE_UNLOCK:
 			mIsSend = true;
 			for(int i = 0; i < num; i++)
 			{
-				Singleton<GPlayer>.Inst.AddUseUnlockID(idst[i]);
+				Singleton<GPlayer>.Inst.AddUseUnlockID(ids[i]);
 			}
 			break;
 		default:
 			return;
 		}
-		MonoSingleton<Protocol>.Inst.SendHelpMail(mUIMode, idst);
+		MonoSingleton<Protocol>.Inst.SendHelpMail(mUIMode, ids);
 		ShowFriendData();
 		mSelectList.Clear();
 	}

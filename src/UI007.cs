@@ -53,23 +53,23 @@ public class UI007:BaseUI
 		mScrollView = GameObjectUtil.FindChildGameObjectByName(gameObject, "P01");
 		mStageInfoObj = GameObjectUtil.FindChildGameObjectByName(gameObject, "G01");
 		{
-			GameObject temp;
+			GameObject child;
 			for(int i = 0; i < ITEMLABELNUM; i++)
 			{
-				temp = GameObjectUtil.FindChildGameObjectByName(mStageInfoObj, string.Format("G1{0}", i+1));
-				if(temp == null)
+				child = GameObjectUtil.FindChildGameObjectByName(mStageInfoObj, string.Format("G1{0}", i+1));
+				if(child == null)
 				{
 					continue;
 				}
-				temp = GameObjectUtil.FindChildGameObjectByName(temp, "S01");
-				if(temp == null)
+				child = GameObjectUtil.FindChildGameObjectByName(child, "S01");
+				if(child == null)
 				{
 					continue;
 				}
-				temp = GameObjectUtil.FindChildGameObjectByName(temp, "L01");
+				child = GameObjectUtil.FindChildGameObjectByName(child, "L01");
 				// Assumes L01 exists whenever G1n/S01 does; a missing label leaves a null entry
 				// that ShowItemNum will dereference.
-				mItemNumLabelAy[i] = temp.GetComponent<UILabel>();
+				mItemNumLabelAy[i] = child.GetComponent<UILabel>();
 			}
 		}
 		mTargetGrid = ComponentUtil.GetComponent<UIGrid>("UI007/G01/G2");
@@ -194,10 +194,10 @@ public class UI007:BaseUI
 					// Missing friend pictures are collected and loaded together after all rows are
 					// built; Dictionary.Add throws if the same ID appears twice in one ranking.
 					mIDList.Add(data.SociaID);
-					GameObject temp = GameObjectUtil.FindChildGameObjectByName(itemObj, "T01");
-					if(temp)
+					GameObject textureObj = GameObjectUtil.FindChildGameObjectByName(itemObj, "T01");
+					if(textureObj)
 					{
-						mIDTextureDic.Add(data.SociaID, temp.GetComponent<UITexture>());
+						mIDTextureDic.Add(data.SociaID, textureObj.GetComponent<UITexture>());
 					}
 				}
 				else
@@ -227,7 +227,7 @@ public class UI007:BaseUI
 	private void SetRank(GameObject itemObj, int rank)
 	{
 		GameObject obj = GameObjectUtil.FindChildGameObjectByName(itemObj, "S01");
-		UISprite temp = obj.GetComponent<UISprite>();
+		UISprite rankSprite = obj.GetComponent<UISprite>();
 		obj = GameObjectUtil.FindChildGameObjectByName(itemObj, "L03");
 		UILabel label = obj.GetComponent<UILabel>();
 		obj.SetActive(false);
@@ -236,16 +236,16 @@ public class UI007:BaseUI
 		switch(rank)
 		{
 		case 1:
-			temp.spriteName = "icon011";
+			rankSprite.spriteName = "icon011";
 			break;
 		case 2:
-			temp.spriteName = "icon012";
+			rankSprite.spriteName = "icon012";
 			break;
 		case 3:
-			temp.spriteName = "icon013";
+			rankSprite.spriteName = "icon013";
 			break;
 		default:
-			temp.spriteName = "icon014";
+			rankSprite.spriteName = "icon014";
 			label.text = rank.ToString();
 			obj.SetActive(true);
 			break;
@@ -269,8 +269,8 @@ public class UI007:BaseUI
 	private void SetHeadPic(GameObject itemObj, int kind)
 	{
 		GameObject obj = GameObjectUtil.FindChildGameObjectByName(itemObj, "S02");
-		UISprite temp = obj.GetComponent<UISprite>();
-		MonoSingleton<UIManager>.Inst.SetHeadPicSprite(temp, kind);
+		UISprite sprite = obj.GetComponent<UISprite>();
+		MonoSingleton<UIManager>.Inst.SetHeadPicSprite(sprite, kind);
 	}
 
 	/// <summary>
