@@ -82,7 +82,7 @@ public class UI006:BaseUI
 		// The template row G00 is slot 0 of mItemList, so rows created later start at index 1.
 		mItemList.Add(mObjPfb);
 		mScrollView = GameObjectUtil.FindChildGameObjectByName(gameObject, "P01");
-		ComponentUtil.SetButtonClickEvt(this, "B01", "DoColse");
+		ComponentUtil.SetButtonClickEvt(this, "B01", "DoClose");
 		
 		mNeedBtn = ComponentUtil.SetButtonClickEvt(this, "B02", "DoNeedHelp");
 		mDelBtn = ComponentUtil.SetButtonClickEvt(this, "B03", "DoDelFriend");
@@ -358,7 +358,7 @@ public class UI006:BaseUI
 	//                         私有函数
 	//---------------------------------------------------------------
 
-	private void DoColse()
+	private void DoClose()
 	{
 		SetCheckMode(false);
 		mSelectList.Clear();
