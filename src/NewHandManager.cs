@@ -3,7 +3,7 @@ using WelbeTec.DesignPattern;
 // The new-hand guide; its own screen is not in this program.
 public class NewHandManager : MonoSingleton<NewHandManager>
 {
-	private const int ENDSTEP = 20;
+	public const int ENDSTEP = 20;
 
 	public int Step { get; set; }
 

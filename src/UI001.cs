@@ -121,7 +121,7 @@ public class UI001 : BaseUI
 				}
 				// The third item button starts hidden. Reposition must follow SetActive so the
 				// grid closes the gap.
-				mItemBtnAy[2].gameObject.SetActive ( false );
+				mItemBtnAy[(int)eItemType.Bomb].gameObject.SetActive ( false );
 				mItemGrid.Reposition ();
 			
 				mCountDownGroup = ComponentUtil.GetComponent<UISprite>( string.Format ( "{0}/S05", ResName ) );
@@ -229,11 +229,11 @@ public class UI001 : BaseUI
 				{
 				case 1:	// DropLimit
 					mLimitLab.text = Singleton<GTextConst>.Inst[136];
-					mItemBtnAy[4].gameObject.SetActive ( false );
+					mItemBtnAy[(int)eItemType.AddRound].gameObject.SetActive ( false );
 					break;
 				case 2:	// ThrowLimit
 					mLimitLab.text = Singleton<GTextConst>.Inst[135];
-					mItemBtnAy[4].gameObject.SetActive ( true );
+					mItemBtnAy[(int)eItemType.AddRound].gameObject.SetActive ( true );
 					break;
 				}
 		
@@ -367,7 +367,7 @@ public class UI001 : BaseUI
 						{
 								MonoSingleton<CubeManager>.Inst.IsUseItem = true;
 						}
-						SetItemBtnUsingEffect ( 0, MonoSingleton<CubeManager>.Inst.IsUseItem );
+						SetItemBtnUsingEffect ( (int)eItemType.Evolution, MonoSingleton<CubeManager>.Inst.IsUseItem );
 						break;
 				// RandomThrow takes effect and is consumed at once, with no second tap.
 				case eItemType.RandomThrow:
@@ -386,7 +386,7 @@ public class UI001 : BaseUI
 						{
 								MonoSingleton<CubeManager>.Inst.IsUseItem = true;
 						}
-						SetItemBtnUsingEffect ( 2, MonoSingleton<CubeManager>.Inst.IsUseItem );
+						SetItemBtnUsingEffect ( (int)eItemType.Bomb, MonoSingleton<CubeManager>.Inst.IsUseItem );
 						break;
 				case eItemType.Lion:
 						if ( MonoSingleton<CubeManager>.Inst.UsingItem == lastUsing )
@@ -397,7 +397,7 @@ public class UI001 : BaseUI
 						{
 								MonoSingleton<CubeManager>.Inst.IsUseItem = true;
 						}
-						SetItemBtnUsingEffect ( 3, MonoSingleton<CubeManager>.Inst.IsUseItem );
+						SetItemBtnUsingEffect ( (int)eItemType.Lion, MonoSingleton<CubeManager>.Inst.IsUseItem );
 						break;
 				case eItemType.AddRound:
 						// AddRound is consumed only when AddRemainValue reports success.

@@ -393,7 +393,7 @@ public class UI006:BaseUI
 		else
 		{
 			// Outside check mode the add button opens screen 22.
-			MonoSingleton<UIManager>.Inst.OpenUI(22);
+			MonoSingleton<UIManager>.Inst.OpenUI((int)eUIID.UI022);
 		}
 	}
 	

@@ -108,7 +108,7 @@ public class UI007:BaseUI
 			mLevelLab.text 	= Singleton<GTextConst>.Inst[14, Singleton<AnimalBoard>.Inst.NowStageNo];
 			// Close stays hidden until the tutorial reaches step 20, so new players can only
 			// start.
-			if(MonoSingleton<NewHandManager>.Inst.Step < 20)
+			if(MonoSingleton<NewHandManager>.Inst.Step < NewHandManager.ENDSTEP)
 			{
 				mCloseBtn.SetActive(false);
 			}
