@@ -154,7 +154,6 @@ public class TestFB : MonoBehaviour {
         object pagingObj;
         if (responseDict.TryGetValue ("paging", out pagingObj)) {
             Dictionary<string, object> pagingDict = (Dictionary<string, object>)pagingObj;
-            Dictionary<string, string> tmpDict = new Dictionary<string, string>();
             // Both flags are cleared before the checks so a page without "next" or "previous"
             // hides that button. They are only reset when a "paging" block is present, so a
             // response without one leaves the buttons as they were.
@@ -162,15 +161,13 @@ public class TestFB : MonoBehaviour {
             mIsHavePrevious = false;
             
             if (pagingDict.ContainsKey("next")) {
-               tmpDict["next"] = (string)pagingDict["next"];
-               Debug.Log("Next:" + tmpDict["next"]);
-               mNextUrl = tmpDict["next"];
+               mNextUrl = (string)pagingDict["next"];
+               Debug.Log("Next:" + mNextUrl);
                mIsHaveNext = true; 
             }
             if (pagingDict.ContainsKey("previous")) {
-               tmpDict["previous"] = (string)pagingDict["previous"];
-               Debug.Log("previous:" + tmpDict["previous"]);
-               mPreviousUrl = tmpDict["previous"];
+               mPreviousUrl = (string)pagingDict["previous"];
+               Debug.Log("previous:" + mPreviousUrl);
                mIsHavePrevious = true;
             }
             
@@ -180,9 +177,8 @@ public class TestFB : MonoBehaviour {
 	private void FriendCallBack(FBResult result){
         Debug.Log("FriendCallBack:" + result.Text);
         if (result.Error != null) return;
-        string response = result.Text;
         
-        Dictionary<string, object> responseDict = Json.Deserialize(response) as Dictionary<string, object>;
+        Dictionary<string, object> responseDict = Json.Deserialize(result.Text) as Dictionary<string, object>;
         object dataObj;
         List <object> listData = new List<object>();
         
@@ -275,7 +271,6 @@ public class TestFB : MonoBehaviour {
         WWW www = new WWW("https://graph.facebook.com/" + FB.UserId  +"/picture?type=large");
 		
         yield return www;
-        Texture2D t = new Texture2D(10,10);
         image = www.texture;
 	}
 

@@ -79,11 +79,8 @@ public class UI001 : BaseUI
 		// 形成遊戲初始畫面
 		private void InitData ()
 		{
-				{
-						var go = GameObjectUtil.FindChildGameObjectByName ( gameObject, "L02" );
-						mScoreLabel = go.GetComponent<UILabel> ();
-						mScoreLabel.text = "0";
-				}
+				mScoreLabel = GameObjectUtil.FindChildGameObjectByName ( gameObject, "L02" ).GetComponent<UILabel> ();
+				mScoreLabel.text = "0";
 		
 				Singleton<GTextConst>.Inst.LabelText ( "UI001/L01", 263 );
 				mThrowCountSprite = ComponentUtil.GetComponent<UISprite>( string.Format("{0}/S04", ResName));

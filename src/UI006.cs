@@ -310,10 +310,9 @@ public class UI006:BaseUI
 			if(checkBtn != null)
 			{
 				mToggleBtnList.Add(checkBtn);
-				int itemNum = ItemCount;
 				// ItemCount still excludes this new row here, so the index only matches its toggle
 				// when rows are added in order.
-				if(index >= itemNum)
+				if(index >= ItemCount)
 				{
 					UIBtnMsg msg = checkBtn.GetComponent<UIBtnMsg>();
 					msg.SetOnClickFunction(gameObject, "DoCheckClick", index);
