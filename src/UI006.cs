@@ -31,7 +31,7 @@ public class UI006:BaseUI
 	private GameObject mNeedBtn;
 	private GameObject mDelBtn;
 	private GameObject mAddBtn;
-	private UISprite mSprite5;
+	private UISprite mModeSprite;
 	private List<GameObject> mToggleBtnList = new List<GameObject>();
 	/// <summary>
 	/// Set once a gift or unlock mail is sent, so closing in a send mode saves game data.
@@ -67,7 +67,7 @@ public class UI006:BaseUI
 		mNumInfoObj = GameObjectUtil.FindChildGameObjectByName(gameObject, "S04");
 		mNumLabel = ComponentUtil.GetComponent<UILabel>("UI006/S04/L02");
 		mTitleLabel = ComponentUtil.GetComponent<UILabel>("UI006/S03/L01");
-		mSprite5 = ComponentUtil.GetComponent<UISprite>("UI006/S05");
+		mModeSprite = ComponentUtil.GetComponent<UISprite>("UI006/S05");
 		mObjPfb = GameObjectUtil.FindChildGameObjectByName(gameObject, "G00");
 		GameObject checkBtn = GameObjectUtil.FindChildGameObjectByName(mObjPfb, "B01");
 		if(checkBtn != null)
@@ -148,7 +148,7 @@ public class UI006:BaseUI
 
 				mDelBtn.SetActive(false);
 				mAddBtn.SetActive(false);
-				SetSprite5(31); //ばなな
+				SetModeSprite(31); //ばなな
 				SetNumInfoVisible(false);
 				SetCheckMode(true);
 				SetTitleLabel(80); //プレゼントで助けよう
@@ -161,7 +161,7 @@ public class UI006:BaseUI
 
 				mDelBtn.SetActive(false);
 				mAddBtn.SetActive(false);
-				SetSprite5(31); //ばなな
+				SetModeSprite(31); //ばなな
 				SetNumInfoVisible(false);
 				SetCheckMode(true);
 				SetTitleLabel(80); //プレゼントで助けよう
@@ -173,7 +173,7 @@ public class UI006:BaseUI
 				mUIMode = UIMODEFRIEND;
 				
 				mNeedBtn.SetActive(false);
-				SetSprite5(32); //かいだん
+				SetModeSprite(32); //かいだん
 				SetCheckMode(false);
 				SetNumInfoVisible(true);
 				SetTitleLabel(9); //友達リスト
@@ -193,14 +193,14 @@ public class UI006:BaseUI
 		}
 	}
 
-	private void SetSprite5(int kind)
+	private void SetModeSprite(int kind)
 	{
-		if(mSprite5 == null)
+		if(mModeSprite == null)
 		{
 			return;
 		}
-		mSprite5.spriteName = string.Format("icon{0:000}", kind);
-		mSprite5.MakePixelPerfect();
+		mModeSprite.spriteName = string.Format("icon{0:000}", kind);
+		mModeSprite.MakePixelPerfect();
 	}
 	
 	private void SetTitleLabel(uint no)

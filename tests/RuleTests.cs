@@ -4,7 +4,7 @@ using UnityEngine;
 using WelbeTec.DesignPattern;
 using Xunit;
 
-// The rules the jobs rest on: star slots, add-round, power, saving, login answers, the version check.
+// The game's rules: star slots, add-round, power, saving, login answers, the version check.
 public class RuleTests : GameTest
 {
 	[Fact]
